@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class scr_destroyOnClickL : MonoBehaviour {
+
+	void OnMouseOver() {
+		if(Input.GetMouseButtonDown(0))
+		{
+			Destroy(gameObject);
+		}
+	}
+}
