@@ -1,0 +1,47 @@
+// What the tests share: the example's own scene, driven by typed commands as a user would.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+static class Play
+{
+	public static scr_gameStats Stats { get { return GameObject.Find ("obj_gameController").GetComponent<scr_gameStats> (); } }
+
+	public static void Run (params string[] commands)
+	{
+		foreach (string c in commands) Game.Run (c);
+	}
+
+	public static GameObject[] Named (string prefix)
+	{
+		return Engine.Scene.Where (go => go.name.StartsWith (prefix)).ToArray ();
+	}
+
+	// Frames until no corridor is still growing.
+	public static void Grow ()
+	{
+		for (int i = 0; i < 5000 && Engine.Scene.Any (go => go.GetComponent<scr_floor> () != null); i++) Game.Run ("wait 1");
+		Assert.DoesNotContain (Engine.Scene, go => go.GetComponent<scr_floor> () != null);
+	}
+
+	// A new game at this level, played until a room has fog and enemies, and grown to its end.
+	public static void DungeonWithEnemies (int level)
+	{
+		Game.Build ();
+		for (int i = 1; i < level; i++) Game.Run ("press upLvl");
+		for (int tries = 0; tries < 20; tries++) {
+			Run ("press play");
+			Grow ();
+			if (Named ("obj_roomFog").Length > 0 && Named ("obj_enemy").Length > 0) return;
+			Run ("key Escape", "wait 1");
+		}
+		Assert.Fail ("no room with enemies in 20 dungeons");
+	}
+
+	public static string Click (int button, Vector3 p)
+	{
+		return "click " + button + " " + p.x.ToString (System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString (System.Globalization.CultureInfo.InvariantCulture);
+	}
+}
