@@ -340,7 +340,7 @@ public class scr_floor : MonoBehaviour
             if (decition <= probabilityToBuildInTheSameDirection)
             {
                 direction = fatherDirection;
-                buildFloorVar = true;
+                buildRoomVar = true;
             }
             else if (decition > probabilityToBuildInTheSameDirection && decition <= probabilityToBuildInTheSameDirection + (100 - probabilityToBuildInTheSameDirection) / 2)
             {
