@@ -106,8 +106,8 @@ public class JobTests
 	[Fact]
 	public void EscapeClearsTheDungeonAndPlayGrowsANewOne ()
 	{
-		Game.Build ();
-		Play.Run ("press play", "wait 10", "key Escape", "wait 1");
+		Play.DungeonWithEnemies (30);
+		Play.Run ("key Escape", "wait 1");
 		Assert.DoesNotContain (Engine.Scene, go => go.tag == "W" || go.tag == "W2" || go.tag == "WD");
 		Assert.NotNull (GameObject.Find ("Play"));
 		Assert.Equal (GameObject.Find ("obj_mainCam").GetComponent<scr_cam> ().colorMenuBg, Camera.main.backgroundColor);

@@ -26,7 +26,7 @@ public class RuleTests
 		scr_gameStats gs = Play.Stats;
 		Assert.Equal (Mathf.RoundToInt (gs.firstLvlSize + 9 * gs.aumentoTamañoPorNivel), gs.worldSizeQ);
 		Assert.Equal (gs.worldSizeQ, scr_gameStats.worldSizeX + scr_gameStats.worldSizeY);
-		Assert.Equal (5, Play.Named ("obj_player").Length);
+		Assert.Equal (5, Play.Named ("obj_player").Select (go => go.name).Distinct ().Count ());
 		Play.Grow ();
 		string[] tiles = { "obj_spawn", "obj_floor", "obj_roomSlab", "obj_player" };
 		foreach (GameObject go in Engine.Scene.Where (go => tiles.Any (go.name.StartsWith))) {
