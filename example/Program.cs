@@ -64,6 +64,7 @@ public static class Program
 		}
 		int cx = Mathf.RoundToInt (cam.transform.position.x), cy = Mathf.RoundToInt (cam.transform.position.y);
 		int h = Mathf.RoundToInt (cam.orthographicSize), w = 2 * h;
+		sb.AppendLine ("view x " + (cx - w) + ".." + (cx + w) + " (left to right), y " + (cy + h) + ".." + (cy - h) + " (top to bottom)");
 		for (int y = cy + h; y >= cy - h; y--) {
 			sb.Append ('|');
 			for (int x = cx - w; x <= cx + w; x++)
