@@ -56,7 +56,6 @@ public static class Game
 		GameObject enemy = Clickable ("obj_enemy", "W", red, unit);
 		scr_enemy e = enemy.AddComponent<scr_enemy> ();
 		e.maxStatsSumIni = 20;
-		e.incrementByLvl = 1;
 		e.normalEnemy = red;
 		e.SelectedEnemy = new Color (1f, 0.9f, 0f);
 		enemy.AddComponent<scr_destroyOnClickR> ();
@@ -87,7 +86,6 @@ public static class Game
 		f.obj_room = room;
 		f.obj_doorH = doorH;
 		f.obj_doorV = doorV;
-		f.percentageDoorsInRoom = 50;
 		f.probabilityToBuildInTheSameDirection = 60;
 		f.probabilityToBuildOneFloor = 60;
 		f.probabilityToBuildTwoFloors = 20;
