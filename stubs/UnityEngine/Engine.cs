@@ -50,8 +50,7 @@ namespace UnityEngine
 			}
 			if (mousePoint.HasValue) {
 				Vector3 p = mousePoint.Value;
-				Collider hit = scene.Where (go => go.activeSelf).SelectMany (go => go.components.OfType<Collider> ())
-					.Where (c => c.min.x <= p.x && p.x <= c.max.x && c.min.y <= p.y && p.y <= c.max.y)
+				Collider hit = Colliders ().Where (c => c.min.x <= p.x && p.x <= c.max.x && c.min.y <= p.y && p.y <= c.max.y)
 					.OrderBy (c => c.min.z).FirstOrDefault ();
 				if (hit != null)
 					foreach (MonoBehaviour b in hit.gameObject.components.OfType<MonoBehaviour> ().Where (b => b.started).ToList ())
@@ -68,6 +67,12 @@ namespace UnityEngine
 				else if (o is Component) ((Component)o).gameObject.components.Remove ((Component)o);
 			}
 			destroyed.Clear ();
+		}
+
+		// Los colliders de los objetos activos de la escena.
+		internal static IEnumerable<Collider> Colliders ()
+		{
+			return scene.Where (go => go.activeSelf).SelectMany (go => go.components.OfType<Collider> ());
 		}
 
 		// Los métodos de los scripts son privados: se llaman por reflexión; una excepción se imprime y el frame sigue.

@@ -79,14 +79,13 @@ namespace UnityEngine
 		// Los colliders de objetos activos que la esfera toca.
 		public static Collider[] OverlapSphere (Vector3 position, float radius)
 		{
-			return Engine.scene.Where (go => go.activeSelf).SelectMany (go => go.components.OfType<Collider> ())
-				.Where (c => {
-					Vector3 lo = c.min, hi = c.max;
-					float dx = position.x - Math.Clamp (position.x, lo.x, hi.x);
-					float dy = position.y - Math.Clamp (position.y, lo.y, hi.y);
-					float dz = position.z - Math.Clamp (position.z, lo.z, hi.z);
-					return dx * dx + dy * dy + dz * dz <= radius * radius;
-				}).ToArray ();
+			return Engine.Colliders ().Where (c => {
+				Vector3 lo = c.min, hi = c.max;
+				float dx = position.x - Math.Clamp (position.x, lo.x, hi.x);
+				float dy = position.y - Math.Clamp (position.y, lo.y, hi.y);
+				float dz = position.z - Math.Clamp (position.z, lo.z, hi.z);
+				return dx * dx + dy * dy + dz * dz <= radius * radius;
+			}).ToArray ();
 		}
 	}
 
