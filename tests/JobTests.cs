@@ -90,7 +90,7 @@ public class JobTests
 	public void EachClickScriptRemovesItsObjectOnItsOwnButtonOnly ()
 	{
 		Game.Build ();
-		scr_room room = Play.Stats.obj_floor.GetComponent<scr_floor> ().obj_room.GetComponent<scr_room> ();
+		scr_room room = Play.Room;
 		scr_roomSlab slab = room.obj_roomSlab.GetComponent<scr_roomSlab> ();
 		GameObject[] prefabs = { slab.obj_chest, slab.obj_enemy, room.obj_roomFloor };
 		for (int button = 0; button < 3; button++) {

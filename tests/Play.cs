@@ -9,6 +9,9 @@ static class Play
 {
 	public static scr_gameStats Stats { get { return GameObject.Find ("obj_gameController").GetComponent<scr_gameStats> (); } }
 
+	// The scene's room prefab, as the corridor prefab holds it.
+	public static scr_room Room { get { return Stats.obj_floor.GetComponent<scr_floor> ().obj_room.GetComponent<scr_room> (); } }
+
 	public static void Run (params string[] commands)
 	{
 		foreach (string c in commands) Game.Run (c);

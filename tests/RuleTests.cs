@@ -55,7 +55,7 @@ public class RuleTests
 	{
 		Game.Build ();
 		scr_floor floor = Play.Stats.obj_floor.GetComponent<scr_floor> ();
-		GameObject fogPrefab = floor.obj_room.GetComponent<scr_room> ().obj_roomFog;
+		GameObject fogPrefab = Play.Room.obj_roomFog;
 		GameObject Put (GameObject prefab, float x, float y) { return (GameObject)Object.Instantiate (prefab, new Vector3 (x, y, 0f), Quaternion.identity); }
 		GameObject clicked = Put (fogPrefab, 100f, 100f), touching = Put (fogPrefab, 105f, 101f), apart = Put (fogPrefab, 111f, 100f);
 		GameObject[] near = { Put (floor.obj_doorH, 100f, 97.5f), Put (floor.obj_doorV, 107.5f, 101f) };
@@ -74,7 +74,7 @@ public class RuleTests
 	{
 		Game.Build ();
 		for (int i = 1; i < 50; i++) Play.Run ("press upLvl");
-		GameObject prefab = Play.Stats.obj_floor.GetComponent<scr_floor> ().obj_room.GetComponent<scr_room> ().obj_roomSlab.GetComponent<scr_roomSlab> ().obj_enemy;
+		GameObject prefab = Play.Room.obj_roomSlab.GetComponent<scr_roomSlab> ().obj_enemy;
 		for (int i = 0; i < 200; i++) Object.Instantiate (prefab, new Vector3 (-i, -5f, 0f), Quaternion.identity);
 		Play.Run ("wait 1");
 		foreach (scr_enemy e in Play.Named ("obj_enemy").Select (go => go.GetComponent<scr_enemy> ())) {

@@ -57,11 +57,9 @@ namespace UnityEngine
 						Call (b, "OnMouseOver");
 			}
 			// El motor no fija un orden entre objetos: aquí el más nuevo se actualiza primero.
-			foreach (GameObject go in Enumerable.Reverse (scene.ToList ())) {
-				if (!go.activeSelf) continue;
+			foreach (GameObject go in Enumerable.Reverse (scene.ToList ()))
 				foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour> ().Where (b => b.started).ToList ())
 					if (go.activeSelf) Call (b, "Update");
-			}
 			foreach (Object o in destroyed) {
 				if (o is GameObject) scene.Remove ((GameObject)o);
 				else if (o is Component) ((Component)o).gameObject.components.Remove ((Component)o);
