@@ -87,9 +87,9 @@ public static class Game
 		f.obj_doorH = doorH;
 		f.obj_doorV = doorV;
 		f.probabilityToBuildInTheSameDirection = 60;
-		f.probabilityToBuildOneFloor = 60;
-		f.probabilityToBuildTwoFloors = 20;
-		f.probabilityToBuildARoom = 20;
+		f.probabilityToBuildOneFloor = 45;
+		f.probabilityToBuildTwoFloors = 40;
+		f.probabilityToBuildARoom = 15;
 		GameObject spawn = Engine.Prefab (Obj ("obj_spawn", "W", new Color (0.2f, 0.6f, 0.2f)));
 		spawn.AddComponent<scr_spawn> ();
 		GameObject[] players = Enumerable.Range (1, 5).Select (i => Engine.Prefab (Obj ("obj_player" + i, "W", new Color (0.2f, 0.2f, i / 5f)))).ToArray ();

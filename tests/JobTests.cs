@@ -30,6 +30,7 @@ public class JobTests
 	public void PlayGrowsADungeonFromTheSpawn ()
 	{
 		Game.Build ();
+		for (int i = 1; i < 50; i++) Play.Run ("press upLvl");
 		Play.Run ("press upPlayer", "press play");
 		scr_gameStats gs = Play.Stats;
 		GameObject cam = GameObject.Find ("obj_mainCam");
@@ -42,7 +43,20 @@ public class JobTests
 		Assert.Equal (gs.accessibleWorldSizeX, cam.GetComponent<scr_cam> ().WorldSizeX);
 		Assert.Equal (2, Play.Named ("obj_player").Length);
 		int first = Play.Named ("obj_floor").Length;
-		Play.Grow ();
+		// A tile that has built its room builds no corridor after it: a corridor's father is one step back from it,
+		// a room's builder half a step back from its door.
+		var roomBuilders = new System.Collections.Generic.HashSet<(int, int)> ();
+		(int, int) Cell (Vector3 p) { return (Mathf.RoundToInt (p.x), Mathf.RoundToInt (p.y)); }
+		Play.Grow (added => {
+			foreach (scr_floor f in added.Select (go => go.GetComponent<scr_floor> ()).Where (f => f != null)) {
+				int d = f.fatherDirection;
+				Assert.DoesNotContain (Cell (f.transform.position - new Vector3 ((2 - d) % 2, (1 - d) % 2, 0f)), roomBuilders);
+			}
+			foreach (GameObject room in added.Where (go => go.GetComponent<scr_room> () != null)) {
+				Vector3 door = added.Single (go => go.tag == "WD" && System.Math.Abs (go.transform.position.x - room.transform.position.x) + System.Math.Abs (go.transform.position.y - room.transform.position.y) == 2.5f).transform.position;
+				roomBuilders.Add (Cell (door + (door - room.transform.position) * 0.2f));
+			}
+		});
 		Assert.True (Engine.Scene.Count (go => go.tag == "W") > first + 3);
 	}
 

@@ -22,10 +22,15 @@ static class Play
 		return Engine.Scene.Where (go => go.name.StartsWith (prefix)).ToArray ();
 	}
 
-	// Frames until no corridor is still growing.
-	public static void Grow ()
+	// Frames until no corridor is still growing; the objects that each frame adds go to the check, if there is one.
+	public static void Grow (System.Action<GameObject[]> check = null)
 	{
-		for (int i = 0; i < 5000 && Engine.Scene.Any (go => go.GetComponent<scr_floor> () != null); i++) Game.Run ("wait 1");
+		var seen = new System.Collections.Generic.HashSet<GameObject> (Engine.Scene);
+		for (int i = 0; i < 5000 && Engine.Scene.Any (go => go.GetComponent<scr_floor> () != null); i++) {
+			Game.Run ("wait 1");
+			GameObject[] added = Engine.Scene.Where (seen.Add).ToArray ();
+			if (check != null) check (added);
+		}
 		Assert.DoesNotContain (Engine.Scene, go => go.GetComponent<scr_floor> () != null);
 	}
 

@@ -80,6 +80,10 @@ public class scr_floor : MonoBehaviour
         else { avaliableDirU = true; }
         if (fatherDirection == 3) { avaliableDirR = false; }
         else { avaliableDirR = true; }
+        avaliableDirRoomL = avaliableDirL;
+        avaliableDirRoomU = avaliableDirU;
+        avaliableDirRoomR = avaliableDirR;
+        avaliableDirRoomD = avaliableDirD;
 
 
         tpx = Mathf.RoundToInt(transform.position.x);
@@ -346,7 +350,7 @@ public class scr_floor : MonoBehaviour
             {
                 if (fatherDirection == 0)
                 {
-                    if (avaliableDirL)
+                    if (avaliableDirRoomL)
                     {
                         direction = 3;
                         buildRoomVar = true;
@@ -359,7 +363,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 1)
                 {
-                    if (avaliableDirU)
+                    if (avaliableDirRoomU)
                     {
                         direction = 0;
                         buildRoomVar = true;
@@ -372,7 +376,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 2)
                 {
-                    if (avaliableDirR)
+                    if (avaliableDirRoomR)
                     {
                         direction = 1;
                         buildRoomVar = true;
@@ -385,7 +389,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 3)
                 {
-                    if (avaliableDirD)
+                    if (avaliableDirRoomD)
                     {
                         direction = 2;
                         buildRoomVar = true;
@@ -401,7 +405,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 0)
                 {
-                    if (avaliableDirR)
+                    if (avaliableDirRoomR)
                     {
                         direction = 1;
                         buildRoomVar = true;
@@ -414,7 +418,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 1)
                 {
-                    if (avaliableDirD)
+                    if (avaliableDirRoomD)
                     {
                         direction = 2;
                         buildRoomVar = true;
@@ -427,7 +431,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 2)
                 {
-                    if (avaliableDirL)
+                    if (avaliableDirRoomL)
                     {
                         direction = 3;
                         buildRoomVar = true;
@@ -440,7 +444,7 @@ public class scr_floor : MonoBehaviour
 
                 if (fatherDirection == 3)
                 {
-                    if (avaliableDirU)
+                    if (avaliableDirRoomU)
                     {
                         direction = 0;
                         buildRoomVar = true;
@@ -534,6 +538,7 @@ public class scr_floor : MonoBehaviour
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 2, tpy + 5] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 1, tpy + 5] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 2, tpy + 5] = true;
+                            stop = true;
                         }
                         else
                         {
@@ -620,6 +625,7 @@ public class scr_floor : MonoBehaviour
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 5, tpy] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 5, tpy + 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 5, tpy + 2] = true;
+                            stop = true;
                         }
                         else
                         {
@@ -705,6 +711,7 @@ public class scr_floor : MonoBehaviour
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 2, tpy - 5] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 1, tpy - 5] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 2, tpy - 5] = true;
+                            stop = true;
                         }
                         else
                         {
@@ -791,6 +798,7 @@ public class scr_floor : MonoBehaviour
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 5, tpy] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 5, tpy + 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 5, tpy + 2] = true;
+                            stop = true;
                         }
                         else
                         {
