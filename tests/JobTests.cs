@@ -53,7 +53,7 @@ public class JobTests
 				Assert.DoesNotContain (Cell (f.transform.position - new Vector3 ((2 - d) % 2, (1 - d) % 2, 0f)), roomBuilders);
 			}
 			foreach (GameObject room in added.Where (go => go.GetComponent<scr_room> () != null)) {
-				Vector3 door = added.Single (go => go.tag == "WD" && System.Math.Abs (go.transform.position.x - room.transform.position.x) + System.Math.Abs (go.transform.position.y - room.transform.position.y) == 2.5f).transform.position;
+				Vector3 door = added.Single (go => Play.DoorOf (go, room.transform.position)).transform.position;
 				roomBuilders.Add (Cell (door + (door - room.transform.position) * 0.2f));
 			}
 		});
@@ -79,7 +79,7 @@ public class JobTests
 		Play.DungeonWithEnemies (30);
 		GameObject fog = Play.Named ("obj_roomFog").First ();
 		Vector3 c = fog.transform.position;
-		GameObject[] doors = Engine.Scene.Where (go => go.tag == "WD" && System.Math.Abs (go.transform.position.x - c.x) + System.Math.Abs (go.transform.position.y - c.y) == 2.5f).ToArray ();
+		GameObject[] doors = Engine.Scene.Where (go => Play.DoorOf (go, c)).ToArray ();
 		Play.Run (Play.Click (2, c));
 		Assert.DoesNotContain (fog, Engine.Scene);
 		Assert.NotEmpty (doors);

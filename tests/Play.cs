@@ -28,8 +28,7 @@ static class Play
 		var seen = new System.Collections.Generic.HashSet<GameObject> (Engine.Scene);
 		for (int i = 0; i < 5000 && Engine.Scene.Any (go => go.GetComponent<scr_floor> () != null); i++) {
 			Game.Run ("wait 1");
-			GameObject[] added = Engine.Scene.Where (seen.Add).ToArray ();
-			if (check != null) check (added);
+			if (check != null) check (Engine.Scene.Where (seen.Add).ToArray ());
 		}
 		Assert.DoesNotContain (Engine.Scene, go => go.GetComponent<scr_floor> () != null);
 	}
@@ -46,6 +45,12 @@ static class Play
 			Run ("key Escape", "wait 1");
 		}
 		Assert.Fail ("no room with enemies in 20 dungeons");
+	}
+
+	// A door of the room centred at c: half a step out from the middle of one of its sides.
+	public static bool DoorOf (GameObject go, Vector3 c)
+	{
+		return go.tag == "WD" && System.Math.Abs (go.transform.position.x - c.x) + System.Math.Abs (go.transform.position.y - c.y) == 2.5f;
 	}
 
 	public static string Click (int button, Vector3 p)
