@@ -507,8 +507,8 @@ public class scr_floor : MonoBehaviour
 
                         )
                         {
-                            GameObject tempRoom = (GameObject)Instantiate(obj_room, new Vector3(tpx, tpy + 3, 0), Quaternion.identity);
-                            GameObject tempDoor =(GameObject) Instantiate(obj_doorH, new Vector3(tpx, tpy + 0.5f, 0), Quaternion.identity);
+                            Instantiate(obj_room, new Vector3(tpx, tpy + 3, 0), Quaternion.identity);
+                            Instantiate(obj_doorH, new Vector3(tpx, tpy + 0.5f, 0), Quaternion.identity);
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx, tpy + 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 1, tpy + 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 2, tpy + 1] = true;
@@ -594,8 +594,8 @@ public class scr_floor : MonoBehaviour
 
                         )
                         {
-                            GameObject tempRoom = (GameObject)Instantiate(obj_room, new Vector3(tpx + 3, tpy, 0), Quaternion.identity);
-                            GameObject tempDoor = (GameObject)Instantiate(obj_doorV, new Vector3(tpx + 0.5f, tpy, 0), Quaternion.identity);
+                            Instantiate(obj_room, new Vector3(tpx + 3, tpy, 0), Quaternion.identity);
+                            Instantiate(obj_doorV, new Vector3(tpx + 0.5f, tpy, 0), Quaternion.identity);
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 1, tpy - 2] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 1, tpy - 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 1, tpy] = true;
@@ -680,8 +680,8 @@ public class scr_floor : MonoBehaviour
 
                         )
                         {
-                            GameObject tempRoom = (GameObject)Instantiate(obj_room, new Vector3(tpx, tpy - 3, 0), Quaternion.identity);
-                            GameObject tempDoor = (GameObject)Instantiate(obj_doorH, new Vector3(tpx, tpy - 0.5f, 0), Quaternion.identity);
+                            Instantiate(obj_room, new Vector3(tpx, tpy - 3, 0), Quaternion.identity);
+                            Instantiate(obj_doorH, new Vector3(tpx, tpy - 0.5f, 0), Quaternion.identity);
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx, tpy - 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 1, tpy - 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx + 2, tpy - 1] = true;
@@ -767,8 +767,8 @@ public class scr_floor : MonoBehaviour
 
                         )
                         {
-                            GameObject tempRoom = (GameObject)Instantiate(obj_room, new Vector3(tpx - 3, tpy, 0), Quaternion.identity);
-                            GameObject tempDoor = (GameObject)Instantiate(obj_doorV, new Vector3(tpx - 0.5f, tpy, 0), Quaternion.identity);
+                            Instantiate(obj_room, new Vector3(tpx - 3, tpy, 0), Quaternion.identity);
+                            Instantiate(obj_doorV, new Vector3(tpx - 0.5f, tpy, 0), Quaternion.identity);
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 1, tpy - 2] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 1, tpy - 1] = true;
                             objGameController.GetComponent<scr_gameStats>().worldArray[tpx - 1, tpy] = true;
