@@ -113,7 +113,7 @@ public class scr_gameStats : MonoBehaviour {
 		playing = true;
 		worldSizeQ = Mathf.RoundToInt(firstLvlSize + ((dungeonLevel-1) * aumentoTamañoPorNivel));
 		//Elegimos el tamaño de un rectángulo que contenga esa cantidad de tiles.
-		worldSizeX = Mathf.RoundToInt((float)(worldSizeQ/6)*((float)(UnityEngine.Random.Range(20, 40))*0.1f));
+		worldSizeX = Mathf.RoundToInt((worldSizeQ/6)*(UnityEngine.Random.Range(20, 40)*0.1f));
 		worldSizeY = worldSizeQ - worldSizeX;
 		accessibleWorldSizeX = worldSizeX;
 		accessibleWorldSizeY = worldSizeY;
@@ -140,7 +140,7 @@ public class scr_gameStats : MonoBehaviour {
 		if(SideX+2 <= worldSizeX){
 			//Floor RIGHT
 			GameObject obj_next = (GameObject)Instantiate(obj_floor, new Vector3(SideX+2, SideY, 0.0f), Quaternion.identity);
-			(obj_next).name = ("obj_floor");
+			obj_next.name = "obj_floor";
 			obj_next.GetComponent<scr_floor>().fatherDirection = 1;
 			obj_next.GetComponent<scr_floor>().numberFloor = 1;
 			worldArray[SideX + 2, SideY] = true;
@@ -149,27 +149,27 @@ public class scr_gameStats : MonoBehaviour {
 		if(SideX-2 >= 0){
 			//Floor LEFT
 			GameObject obj_floor_instance = (GameObject)Instantiate(obj_floor, new Vector3(SideX-2, SideY, 0.0f), Quaternion.identity);
-			(obj_floor_instance).name = ("obj_floor");
-			(obj_floor_instance).GetComponent<scr_floor>().fatherDirection = 3;
-			(obj_floor_instance).GetComponent<scr_floor>().numberFloor = 1;
+			obj_floor_instance.name = "obj_floor";
+			obj_floor_instance.GetComponent<scr_floor>().fatherDirection = 3;
+			obj_floor_instance.GetComponent<scr_floor>().numberFloor = 1;
 			worldArray[SideX-2, SideY]=true;
 		}
 		
 		if(SideY+2 <= worldSizeY){
 			//Floor UP
 			GameObject obj_floor_instance = (GameObject)Instantiate(obj_floor, new Vector3(SideX, SideY+2, 0.0f), Quaternion.identity);
-			(obj_floor_instance).name = ("obj_floor");
-			(obj_floor_instance).GetComponent<scr_floor>().fatherDirection = 0;
-			(obj_floor_instance).GetComponent<scr_floor>().numberFloor = 1;
+			obj_floor_instance.name = "obj_floor";
+			obj_floor_instance.GetComponent<scr_floor>().fatherDirection = 0;
+			obj_floor_instance.GetComponent<scr_floor>().numberFloor = 1;
 			worldArray[SideX, SideY+2] =true;
 		}
 		
 		if(SideY-2 >= 0){
 			//Floor DOWN
 			GameObject obj_floor_instance = (GameObject)Instantiate(obj_floor, new Vector3(SideX, SideY-2, 0.0f), Quaternion.identity);
-			(obj_floor_instance).name = ("obj_floor");
-			(obj_floor_instance).GetComponent<scr_floor>().fatherDirection = 2;
-			(obj_floor_instance).GetComponent<scr_floor>().numberFloor = 1;
+			obj_floor_instance.name = "obj_floor";
+			obj_floor_instance.GetComponent<scr_floor>().fatherDirection = 2;
+			obj_floor_instance.GetComponent<scr_floor>().numberFloor = 1;
 			worldArray[SideX,SideY-2]=true;
 		}
 		
