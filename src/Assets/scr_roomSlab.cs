@@ -11,7 +11,7 @@ public class scr_roomSlab : MonoBehaviour {
 	void Start () {
 		objGameController = GameObject.Find("obj_gameController");
 		lvl = objGameController.GetComponent<scr_gameStats> ().dungeonLevel;
-		enemyProbability += lvl / 1f;
+		enemyProbability += lvl;
 		int luck = Random.Range (0, 100);
 		if (luck <= enemyProbability) {
 			Instantiate (obj_enemy, new Vector3 (Mathf.RoundToInt (transform.position.x), Mathf.RoundToInt (transform.position.y), 0.0f), Quaternion.Euler (90f, 0f, 0f));
