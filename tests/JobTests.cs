@@ -1,4 +1,4 @@
-// One test a job of shared/JOBS.md, through the example's scene and the scripts in src/Assets.
+// One test for each thing the game does, through the example's scene and the scripts in src/Assets.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
